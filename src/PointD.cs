@@ -100,6 +100,66 @@ namespace De.Selmerex.Source
 
 	}
 
+	/// <summary>
+	/// Three independent doubles, the bounds of a layer. Clone is a memberwise copy.
+	/// </summary>
+	[Serializable]
+	public class PointD3D : System.ICloneable
+	{
+		#region Member
+		private double myX;
+		private double myY;
+		private double myZ;
+		#endregion
+		#region Property
+		public double X
+		{
+			get
+			{
+				return myX;
+			}
+			set
+			{
+				myX = value;
+			}
+		}
+		public double Y
+		{
+			get
+			{
+				return myY;
+			}
+			set
+			{
+				myY = value;
+			}
+		}
+		public double Z
+		{
+			get
+			{
+				return myZ;
+			}
+			set
+			{
+				myZ = value;
+			}
+		}
+		#endregion
+		#region Constructor
+		public PointD3D()
+		{
+		}
+		#endregion
+		#region Method
+		public object Clone()
+		{
+			return this.MemberwiseClone();
+		}
+		#endregion
+
+	}
+
 	[Serializable]
 	public class PointD : System.ICloneable
 	{
