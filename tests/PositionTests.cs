@@ -28,6 +28,20 @@ namespace De.Selmerex.Source.Tests
         }
 
         [Fact]
+        public void StructAutoConverter_RoundTripsValuesAndFlags()
+        {
+            Position vIn = new Position();
+            vIn.Set(1.5f, -2, 3, true);
+            vIn.Output = (uint)C_Commands1.PumpOn;
+            vIn.SetPause();
+            Position vOut = StructAutoConverter.GetStruct(StructAutoConverter.GetBytes(vIn));
+            Assert.True(vOut.CompareXYZA(vIn));
+            Assert.Equal(vIn.Output, vOut.Output);
+            Assert.True(vOut.IsDown());
+            Assert.True(vOut.IsPause());
+        }
+
+        [Fact]
         public void StructConverter_FillsMissingXYAndRaisesZ()
         {
             StructConverter vConverter = new StructConverter(10, 20, 1, 3, 2);
