@@ -277,7 +277,7 @@ namespace De.Selmerex.Source
 				Layer vLayer = aLayers[a];
 				if (vMin == null)
 				{
-					vMin = vLayer.Min;
+					vMin = (PointD3D)vLayer.Min.Clone();
 				}
 				else if (vLayer.Min != null)
 				{
@@ -302,7 +302,7 @@ namespace De.Selmerex.Source
 				Layer vLayer = aLayers[a];
 				if (vMax == null)
 				{
-					vMax = vLayer.Max;
+					vMax = (PointD3D)vLayer.Max.Clone();
 				}
 				else if (vLayer.Max != null)
 				{

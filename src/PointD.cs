@@ -256,8 +256,7 @@ namespace De.Selmerex.Source
 		}
 		public static uint Reset(uint aBitNr, uint aByte)
 		{
-			// Only the low 8 bits of the result can be set. Example: Reset(4, 0x1FF) gives 0xFB.
-			return (aByte & (255 - aBitNr));
+			return (aByte & ~aBitNr);
 		}
 
 		public static byte Or(int aBitNr, byte aByte)
@@ -315,8 +314,7 @@ namespace De.Selmerex.Source
 		public void RemoveLastPU(Layer aLayer)
 		{
 			int vIndex = aLayer.List.Count - 1;
-			// Stops at i > 0, so the first entry is never removed, even when it is pen-up.
-			for (int i = vIndex; i > 0; i--)
+			for (int i = vIndex; i >= 0; i--)
 			{
 				if (PosEditor.IsDown(aLayer.List[i]))
 					return;
@@ -377,7 +375,7 @@ namespace De.Selmerex.Source
 		{
 			if ((aBytes[0] & 1) == 1)
 			{
-				return System.BitConverter.ToSingle(aBytes, 0);
+				return System.BitConverter.ToSingle(aBytes, Position.C_ContentLength);
 			}
 			return null;
 		}

@@ -200,6 +200,11 @@ namespace De.Selmerex.Source
             {
                 Help[1] += 16;
             }
+            // The M00 flag is bit 17 (2 in the third byte) and has no payload.
+            if (this.IsM00())
+            {
+                Help[2] += 2;
+            }
             if (G4142 != null)
             {
                 Help[1] += 32;

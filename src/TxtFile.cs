@@ -136,7 +136,7 @@ namespace De.Selmerex.Source
 					this.myPosition = myFileInfo.Length;
 					return false;
 				}
-				myPosition += myFile.BaseStream.Position + 2;
+				myPosition += myLine.Length + 2;
 				return true;
 			}
 			catch (IOException ex)

@@ -25,6 +25,29 @@ namespace De.Selmerex.Source.Tests
             Assert.Equal(new double[] { 4, 2, 5 }, new[] { vLayer.Max.X, vLayer.Max.Y, vLayer.Max.Z });
         }
 
+        [Fact]
+        public void Totals_SpanAllLayersAndLeaveEachLayerAlone()
+        {
+            Layer vFirst = new Layer(Layer.SourceType.Drawing2D, 0);
+            vFirst.List.Add(Packet(1, 2, 0, true));
+            vFirst.List.Add(Packet(3, 4, 1, true));
+            Layer vSecond = new Layer(Layer.SourceType.Drawing2D, 1);
+            vSecond.List.Add(Packet(-5, 3, -1, true));
+            vSecond.List.Add(Packet(0, 9, 0, true));
+            vFirst.UpdateMinMax();
+            vSecond.UpdateMinMax();
+            List<Layer> vLayers = new List<Layer> { vFirst, vSecond };
+
+            PointD3D vMin = Layer.GetMinXYTotal(vLayers);
+            PointD3D vMax = Layer.GetMaxXYTotal(vLayers);
+            Assert.Equal(new double[] { -5, 2, -1 }, new[] { vMin.X, vMin.Y, vMin.Z });
+            Assert.Equal(new double[] { 3, 9, 1 }, new[] { vMax.X, vMax.Y, vMax.Z });
+            Assert.Equal(new double[] { 1, 2, 0 }, new[] { vFirst.Min.X, vFirst.Min.Y, vFirst.Min.Z });
+            Assert.Equal(new double[] { 3, 4, 1 }, new[] { vFirst.Max.X, vFirst.Max.Y, vFirst.Max.Z });
+            Assert.Null(Layer.GetMinXYTotal(new List<Layer>()));
+            Assert.Null(Layer.GetMaxXYTotal(new List<Layer>()));
+        }
+
         [Theory]
         [InlineData(2, 5, -3, 0)]
         [InlineData(-7, -2, -5, 0)]

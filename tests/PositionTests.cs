@@ -6,6 +6,88 @@ namespace De.Selmerex.Source.Tests
     public class PositionTests
     {
         [Fact]
+        public void Packet_RoundTripsEveryFieldAndFlag()
+        {
+            Position vIn = new Position();
+            vIn.Set(1.5f, -2, 3, true);
+            vIn.A = 4;
+            vIn.B = 5;
+            vIn.Output = 0x301;
+            vIn.IndexOfLine = 17;
+            vIn.Wait = 250;
+            vIn.Speed = 1200.5f;
+            vIn.SpindleSpeed = 18000;
+            vIn.SetG42();
+            vIn.Select(true);
+            vIn.SetPause();
+            vIn.SetM00();
+            byte[] vBytes = vIn.ToByteArray();
+            byte[] vBuffer = new byte[vBytes.Length + 9];
+            vBytes.CopyTo(vBuffer, 9);
+
+            Position vOut = new Position();
+            vOut.Set(vBytes);
+            Position vFromOffset = new Position();
+            vFromOffset.Set(vBuffer, 9);
+            foreach (Position vPos in new[] { vOut, vFromOffset })
+            {
+                Assert.True(vPos.CompareXYZA(vIn));
+                Assert.Equal(new object[] { vIn.Output, vIn.IndexOfLine, vIn.Wait, vIn.Speed, vIn.SpindleSpeed, vIn.G4142 },
+                    new object[] { vPos.Output, vPos.IndexOfLine, vPos.Wait, vPos.Speed, vPos.SpindleSpeed, vPos.G4142 });
+                Assert.True(vPos.IsSelected());
+                Assert.True(vPos.IsDown());
+                Assert.True(vPos.IsPause());
+                Assert.True(vPos.IsM00());
+            }
+
+            Position vXY = new Position();
+            vXY.SetXYDown(vBytes);
+            Assert.Equal(1.5f, vXY.X);
+            Assert.Equal(-2f, vXY.Y);
+            Assert.True(vXY.IsDown());
+            Assert.True(vXY.IsPause());
+            Assert.True(vXY.IsM00());
+        }
+
+        [Fact]
+        public void Outputs_TurnOffOnlyTheGivenOne()
+        {
+            Position vPos = new Position();
+            vPos.Set(C_Commands1.SpindleOn, false);
+            Assert.Null(vPos.Output);
+            vPos.Set(C_Commands1.SpindleOn, true);
+            vPos.Set(C_Commands1.Relay10, true);
+            vPos.Set(C_Commands1.SpindleOn, false);
+            Assert.Equal((uint)C_Commands1.Relay10, vPos.Output);
+        }
+
+        [Fact]
+        public void Flags_RepeatedCallsDoNotCarryIntoOtherBits()
+        {
+            Position vPos = new Position();
+            vPos.SetPause();
+            vPos.SetPause();
+            vPos.SetM00();
+            vPos.SetM00();
+            vPos.Select(true);
+            vPos.Select(true);
+            Assert.False(vPos.IsDown());
+            vPos.SetDown();
+            vPos.SetDown();
+            vPos.SetUp();
+            vPos.DelM00();
+            vPos.Select(false);
+            Assert.Equal(new[] { false, true, false, false }, new[] { vPos.IsDown(), vPos.IsPause(), vPos.IsM00(), vPos.IsSelected() });
+
+            byte[] vBytes = vPos.ToByteArray();
+            PosEditor.Pause(vBytes, true);
+            Assert.False(PosEditor.IsDown(vBytes));
+            PosEditor.Pause(vBytes, false);
+            PosEditor.Pause(vBytes, false);
+            Assert.False(PosEditor.IsPause(vBytes));
+        }
+
+        [Fact]
         public void ToString_PutsEachValueInItsTitleColumn()
         {
             Position vPos = new Position();
