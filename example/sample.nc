@@ -1,0 +1,8 @@
+G0 X0 Y0 Z5
+G1 Z-1 (plunge)
+G1 X10 Y0
+
+G1 X10 Y10 Z-2
+G1 X0 Y10 Z-2
+G1 X0 Y0 Z-1
+G0 Z5
