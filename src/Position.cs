@@ -20,7 +20,8 @@ namespace De.Selmerex.Source
         public const byte C_ContentLength = 3;
         /// <summary>
         /// Holds the flag bytes as last read or set; the down, pause and M00 bits live only here,
-        /// so a position built through the properties alone reads as not down.
+        /// so a position built through the properties alone reads as not down. A copy of the
+        /// struct shares the array, so each flag change writes to a fresh copy of it.
         /// </summary>
         private Byte[] Content;//C_ContentLength
         private float? myX;
@@ -322,6 +323,7 @@ namespace De.Selmerex.Source
         public void SetM00()
         {
             if (Content == null) Content = new byte[C_ContentLength];
+            else Content = (byte[])Content.Clone();
 
             // The bit is tested before adding so repeated calls do not carry into other bits.
             if ((Content[2] & 2) != 2) Content[2] += 2;
@@ -331,6 +333,7 @@ namespace De.Selmerex.Source
         {
             if (Content != null)
             {
+                Content = (byte[])Content.Clone();
                 if ((Content[2] & 2) == 2) Content[2] -= 2;
             }
         }
@@ -349,6 +352,7 @@ namespace De.Selmerex.Source
             // The flag bytes are created on demand so a position built only from properties can
             // still be marked down.
             if (Content == null) Content = new byte[C_ContentLength];
+            else Content = (byte[])Content.Clone();
 
             if (!IsDown())
             {
@@ -363,6 +367,7 @@ namespace De.Selmerex.Source
         {
             if (IsDown())
             {
+                Content = (byte[])Content.Clone();
                 Content[0] -= 32;
             }
         }
@@ -379,6 +384,7 @@ namespace De.Selmerex.Source
         public void SetPause()
         {
             if (Content == null) Content = new byte[C_ContentLength];
+            else Content = (byte[])Content.Clone();
             if ((Content[1] & 16) != 16)
             {
                 Content[1] += 16;
@@ -415,7 +421,7 @@ namespace De.Selmerex.Source
         public static string GetTitle()
         {
             // Each label is padded with dashes and then cut, so the columns start at 0, 8, 16, 24,
-            // 32, 40 and 50 and the header is 65 characters wide.
+            // 32, 40 and 50 and the header is 60 characters wide, as a row of ToString is.
             StringBuilder TheStringBuilder = new StringBuilder();
             TheStringBuilder.Append("X -----------------------------------------");
             TheStringBuilder = TheStringBuilder.Remove(8, TheStringBuilder.Length - 8);
@@ -429,8 +435,8 @@ namespace De.Selmerex.Source
             TheStringBuilder = TheStringBuilder.Remove(40, TheStringBuilder.Length - 40);
             TheStringBuilder.Append("IndexOfLine -------------------------------");
             TheStringBuilder = TheStringBuilder.Remove(50, TheStringBuilder.Length - 50);
-            TheStringBuilder.Append("StartSpeed --------------------------------");
-            TheStringBuilder = TheStringBuilder.Remove(65, TheStringBuilder.Length - 65);
+            TheStringBuilder.Append("Down --------------------------------------");
+            TheStringBuilder = TheStringBuilder.Remove(60, TheStringBuilder.Length - 60);
             return TheStringBuilder.ToString();
         }
 

@@ -72,6 +72,9 @@ namespace De.Selmerex.Source.Tests
             vPos.Select(true);
             vPos.Select(true);
             Assert.False(vPos.IsDown());
+            Position vCopy = vPos;
+            vCopy.SetDown();
+            Assert.False(vPos.IsDown());
             vPos.SetDown();
             vPos.SetDown();
             vPos.SetUp();
