@@ -113,7 +113,7 @@ namespace De.Selmerex.Source
             // Parsing starts just after the first occurrence of aSearchPoint. Example: "G1 X12.5
             // Y3" with "X" yields 12.5.
             int i = aString.IndexOf(aSearchPoint);
-            if (i != -1 && ParseToStrNumber(aString, i + 1, StringParser.C_FLOAT, aFirst))
+            if (i != -1 && ParseToStrNumber(aString, i + aSearchPoint.Length, StringParser.C_FLOAT, aFirst))
             {
                 myFloat = DllString.StrToD(myStrNumber);
                 return true;
@@ -148,7 +148,7 @@ namespace De.Selmerex.Source
             int i = aString.IndexOf('(');
             if (i != -1)
             {
-                int j = aString.IndexOf(')');
+                int j = aString.IndexOf(')', i);
                 if (j != -1 && j > i)
                     return aString.Remove(i, j - i + 1);
             }
