@@ -399,7 +399,7 @@ namespace De.Selmerex.Source
 		/// </summary>
 		public static float? GetY(byte[] aBytes)
 		{
-			int vIndex = 3;
+			int vIndex = Position.C_ContentLength;
 			if ((aBytes[0] & 1) == 1)
 			{
 				vIndex += 4;
@@ -429,7 +429,7 @@ namespace De.Selmerex.Source
 		/// </summary>
 		public static float? GetZ(byte[] aBytes)
 		{
-			int vIndex = 3;
+			int vIndex = Position.C_ContentLength;
 			if ((aBytes[0] & 1) == 1)
 			{
 				vIndex += 4;
@@ -456,7 +456,7 @@ namespace De.Selmerex.Source
 		/// </summary>
 		public static float? GetA(byte[] aBytes)
 		{
-			int vIndex = 3;
+			int vIndex = Position.C_ContentLength;
 			if ((aBytes[0] & 1) == 1)
 			{
 				vIndex += 4;

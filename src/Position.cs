@@ -116,7 +116,7 @@ namespace De.Selmerex.Source
             // 48 bytes fit the worst case: 3 flag bytes, ten 4-byte fields, one byte for G4142 and
             // four for EditCommands.
             byte[] Help = new byte[48];
-            short Pos = 3;
+            short Pos = C_ContentLength;
 
             if (X != null)
             {
