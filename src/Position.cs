@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Text;
-using De.Selmerex.Source;
 
 namespace De.Selmerex.Source
 {

@@ -10,12 +10,12 @@ namespace De.Selmerex.Source
         /// <summary>
         /// C_LONG
         /// </summary>
-        public const int C_LONG = (int)0;
+        public const int C_LONG = 0;
 
         /// <summary>
         /// C_FLOAT
         /// </summary>
-        public const int C_FLOAT = (int)1;
+        public const int C_FLOAT = 1;
 
         /// <summary>
         /// StringParser
