@@ -43,7 +43,7 @@ namespace De.Selmerex.Source
             // first rejected character even if nothing has been read yet. Index then points at
             // that stopping character.
             bool First = aFirst;
-            bool LastCharIsSign = false;
+            bool NumberRead = false;
             myStrNumber = "";
             myIndex = aIndex;
             for (int t = aIndex; t < aString.Length; t++)
@@ -55,17 +55,17 @@ namespace De.Selmerex.Source
                 {
                     myStrNumber += aString[t];
                     First = true;
-                    LastCharIsSign = true;
+                    NumberRead = true;
                 }
                 else
                 {
                     // With aFirst false, leading characters that are not accepted are skipped
                     // until the number starts.
-                    if (First) return LastCharIsSign;
+                    if (First) return NumberRead;
                 }
                 myIndex++;
             }
-            return LastCharIsSign;
+            return NumberRead;
         }
 
         /// <summary>
