@@ -114,115 +114,115 @@ namespace De.Selmerex.Source
         {
             // 48 bytes fit the worst case: 3 flag bytes, ten 4-byte fields, one byte for G4142 and
             // four for EditCommands.
-            byte[] Help = new byte[48];
+            byte[] Packet = new byte[48];
             short Pos = C_ContentLength;
 
             if (X != null)
             {
                 // Adding a flag value is safe here because each bit is added at most once into a
                 // zeroed byte.
-                Help[0] += 1;
+                Packet[0] += 1;
                 byte[] Byte = BitConverter.GetBytes((float)X);
-                System.Buffer.BlockCopy(Byte, 0, Help, Pos, Byte.Length);
+                System.Buffer.BlockCopy(Byte, 0, Packet, Pos, Byte.Length);
                 Pos += 4;
             }
             if (Y != null)
             {
-                Help[0] += 2;
+                Packet[0] += 2;
                 byte[] Byte = BitConverter.GetBytes((float)Y);
-                System.Buffer.BlockCopy(Byte, 0, Help, Pos, Byte.Length);
+                System.Buffer.BlockCopy(Byte, 0, Packet, Pos, Byte.Length);
                 Pos += 4;
             }
             if (Z != null)
             {
-                Help[0] += 4;
+                Packet[0] += 4;
                 byte[] Byte = BitConverter.GetBytes((float)Z);
-                System.Buffer.BlockCopy(Byte, 0, Help, Pos, Byte.Length);
+                System.Buffer.BlockCopy(Byte, 0, Packet, Pos, Byte.Length);
                 Pos += 4;
             }
             if (A != null)
             {
-                Help[0] += 8;
+                Packet[0] += 8;
                 byte[] Byte = BitConverter.GetBytes((float)A);
-                System.Buffer.BlockCopy(Byte, 0, Help, Pos, Byte.Length);
+                System.Buffer.BlockCopy(Byte, 0, Packet, Pos, Byte.Length);
                 Pos += 4;
             }
             if (B != null)
             {
-                Help[0] += 16;
+                Packet[0] += 16;
                 byte[] Byte = BitConverter.GetBytes((float)B);
-                System.Buffer.BlockCopy(Byte, 0, Help, Pos, Byte.Length);
+                System.Buffer.BlockCopy(Byte, 0, Packet, Pos, Byte.Length);
                 Pos += 4;
             }
             // The down flag is bit 5 of the first byte and has no payload, so Pos does not move.
             if (this.IsDown())
             {
-                Help[0] += 32;
+                Packet[0] += 32;
             }
 
             if (Output != null)
             {
-                Help[0] += 64;
+                Packet[0] += 64;
                 byte[] Byte = BitConverter.GetBytes((uint)Output);
-                System.Buffer.BlockCopy(Byte, 0, Help, Pos, Byte.Length);
+                System.Buffer.BlockCopy(Byte, 0, Packet, Pos, Byte.Length);
                 Pos += 4;
             }
             if (IndexOfLine != null)
             {
-                Help[0] += 128;
+                Packet[0] += 128;
                 byte[] Byte = BitConverter.GetBytes((Int32)IndexOfLine);
-                System.Buffer.BlockCopy(Byte, 0, Help, Pos, Byte.Length);
+                System.Buffer.BlockCopy(Byte, 0, Packet, Pos, Byte.Length);
                 Pos += 4;
             }
             if (Wait != null)
             {
-                Help[1] += 2;
+                Packet[1] += 2;
                 byte[] Byte = BitConverter.GetBytes((uint)Wait);
-                System.Buffer.BlockCopy(Byte, 0, Help, Pos, Byte.Length);
+                System.Buffer.BlockCopy(Byte, 0, Packet, Pos, Byte.Length);
                 Pos += 4;
             }
             if (Speed != null)
             {
-                Help[1] += 4;
+                Packet[1] += 4;
                 byte[] Byte = BitConverter.GetBytes((float)Speed);
-                System.Buffer.BlockCopy(Byte, 0, Help, Pos, Byte.Length);
+                System.Buffer.BlockCopy(Byte, 0, Packet, Pos, Byte.Length);
                 Pos += 4;
             }
             if (SpindleSpeed != null)
             {
-                Help[1] += 8;
+                Packet[1] += 8;
                 byte[] Byte = BitConverter.GetBytes((uint)SpindleSpeed);
-                System.Buffer.BlockCopy(Byte, 0, Help, Pos, Byte.Length);
+                System.Buffer.BlockCopy(Byte, 0, Packet, Pos, Byte.Length);
                 Pos += 4;
             }
             // The pause flag is bit 12 (16 in the second byte) and has no payload.
             if (this.IsPause())
             {
-                Help[1] += 16;
+                Packet[1] += 16;
             }
             // The M00 flag is bit 17 (2 in the third byte) and has no payload.
             if (this.IsM00())
             {
-                Help[2] += 2;
+                Packet[2] += 2;
             }
             if (G4142 != null)
             {
-                Help[1] += 32;
-                Help[Pos] = (byte)G4142;
+                Packet[1] += 32;
+                Packet[Pos] = (byte)G4142;
                 Pos ++;
             }
             if (EditCommands != null)
             {
-                Help[1] += 64;
+                Packet[1] += 64;
                 byte[] Byte = BitConverter.GetBytes((ushort)EditCommands);
-                System.Buffer.BlockCopy(Byte, 0, Help, Pos, Byte.Length);
+                System.Buffer.BlockCopy(Byte, 0, Packet, Pos, Byte.Length);
                 // Moves on by four although the value is two bytes, so two zero bytes follow.
                 Pos += 4;
             }
 
-            byte[] Help1 = new byte[Pos];
-            Array.Copy(Help, Help1, Pos);
-            return Help1;
+            byte[] Result = new byte[Pos];
+            Array.Copy(Packet, Result, Pos);
+            return Result;
         }
 
 
