@@ -11,20 +11,20 @@ namespace De.Selmerex.Source
 		/// </summary>
 		public Layer(SourceType aSource, Int32 aLine)
 		{
-			myLSource = aSource;
+			mySource = aSource;
 			myLine = aLine;
 			Txx = 0;
 			myDiameter = -1;
 		}
 		public Layer(SourceType aSource, Int32 aLine, Int32 aTxx)
 		{
-			myLSource = aSource;
+			mySource = aSource;
 			myLine = aLine;
 			Txx = aTxx;
 		}
 		public Layer(SourceType aSource, Int32 aLine, Int32 aTxx, Double aDiameter)
 		{
-			myLSource = aSource;
+			mySource = aSource;
 			myLine = aLine;
 			Txx = aTxx;
 			myDiameter = aDiameter;
@@ -39,7 +39,7 @@ namespace De.Selmerex.Source
 		private Boolean myFirstYMax;
 		private Boolean myFirstZMin;
 		private Boolean myFirstZMax;
-		private SourceType myLSource;
+		private SourceType mySource;
 		private int myTxx;
 		private Double myDiameter;
 		private Int32 myLine;
@@ -78,11 +78,11 @@ namespace De.Selmerex.Source
 		{
 			get
 			{
-				return myLSource;
+				return mySource;
 			}
 			set
 			{
-				myLSource = value;
+				mySource = value;
 			}
 		}
 		public string Text
