@@ -3,7 +3,7 @@ using System;
 namespace De.Selmerex.Source
 {
 	/// <summary>
-	/// Class to handle the Serializiation of a struct
+	/// Class to handle the serialization of a struct
 	/// </summary>
 	public static class StructAutoConverter
 	{
